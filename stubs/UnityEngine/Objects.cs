@@ -62,6 +62,11 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
+        public T[] GetComponents<T>()
+        {
+            return components.OfType<T>().ToArray();
+        }
+
         public T AddComponent<T>() where T : Component, new()
         {
             var component = new T { gameObject = this };
