@@ -83,7 +83,7 @@ public class HealthManager : MonoBehaviour
     
     public void UpdateHealth()
     {
-
+        HealthFiller.fillAmount = totalHealth / MAxHealth;
 
     }
 
@@ -155,6 +155,7 @@ public class HealthManager : MonoBehaviour
     IEnumerator ShowLevelfailDialog()
     {
         yield return new WaitForSeconds(1f);
+        FindObjectOfType<LevelConroller2>().showLevelFail();
     }
     public void explosionDamage(float damageAmount)
     {

@@ -75,19 +75,19 @@ public class SoundManager : MonoBehaviour
 
 	public void StopMusic ()
 	{
-		PlayerPrefs.SetInt ("MusicStatus", 1);
+		PlayerPrefs.SetInt (Constant.MenuMusic, 1);
 		PlayerPrefs.Save ();
 	}
 
 	public void StopSound ()
 	{
-		PlayerPrefs.SetInt ("SoundStatus", 1);
+		PlayerPrefs.SetInt (Constant.Sound, 1);
 		PlayerPrefs.Save ();
 	}
 
 	public void StartSound ()
 	{
-		PlayerPrefs.SetInt ("SoundStatus", 0);
+		PlayerPrefs.SetInt (Constant.Sound, 0);
 		PlayerPrefs.Save ();
 	}
 
