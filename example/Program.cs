@@ -175,7 +175,7 @@ public static class Program
         Mortal(player, spoil).isPlayer = true;
         Add<Camera>("Main Camera", tag: "MainCamera");
         Make("PlayerUI", tag: "PlayerUI");
-        Make("Exit", tag: "DestinationPoint");
+        level.endPoint = Make("Exit", false, "DestinationPoint");
         var overlay = Add<Image>("DamageOverlay");
         foreach (var name in new[] { "Enemy1", "Enemy2" })
         {
@@ -187,11 +187,12 @@ public static class Program
         }
         var ai = Make("AIEnemy");
         ai.AddComponent<Invector.v_AIController>();
-        var bars = ai.AddComponent<Health>();
+        var bars = Add<Health>("AIEnemyBar");
         bars.redPower = Make("RedBar");
         bars.greenPower = Make("GreenBar");
         bars.enemy = ai;
         var ladder = Add<LeatherClimbing>("Ladder");
+        ladder.transform.position = new Vector3(2, 1, 0);
         ladder.parent = Make("Lift");
         ladder.height = 3;
         ladder.duration = 1;

@@ -11,7 +11,7 @@ public class Health : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		maxHealth = gameObject.GetComponent<Invector.v_AIController> ().maxHealth;
+		maxHealth = enemy.GetComponent<Invector.v_AIController> ().maxHealth;
 
 	}
 

@@ -12,8 +12,8 @@ public class LeatherClimbing : MonoBehaviour {
 	void Start ()
     {
 		startingPosition = parent.transform.position ;
-		// Target is this trigger's Start position raised by height, e.g. y 2, height 3 gives 5.
-		desiredPos = transform.position + new Vector3 (0, height, 0) ;
+		// Target is the parent's Start position raised by height, e.g. y 2, height 3 gives 5.
+		desiredPos = parent.transform.position + new Vector3 (0, height, 0) ;
 	}
 
     void OnTriggerEnter(Collider collideWith)

@@ -59,9 +59,10 @@ public class LevelConroller2 : MonoBehaviour
 
     public void ActiveControl()
     {
-        // endPoint is looked up here, so the destination object must be active when controls are
-        // enabled.
-        endPoint=GameObject.FindGameObjectWithTag("DestinationPoint");
+        // An endPoint left empty in the Inspector is looked up here, so the destination object must
+        // then be active when controls are enabled.
+        if (endPoint == null)
+            endPoint=GameObject.FindGameObjectWithTag("DestinationPoint");
         Player.SetActive(true);
         PlayerCam.gameObject.SetActive(true);
         UIPlayer.SetActive(true);

@@ -26,8 +26,8 @@ public class SoundManager : MonoBehaviour
 
 	public void PlaySound (int pSoundID)
 	{
-		// When this returns true, every case is skipped, even the stop.
-		if (Constant.GetSoundStatus ()) {
+		// When this returns true, every case but the stop is skipped.
+		if (Constant.GetSoundStatus () && pSoundID != 3) {
 			return;
 		}
 
@@ -47,7 +47,8 @@ public class SoundManager : MonoBehaviour
 			break;
 
 		case 3:
-			// Pending delayed clips are not cancelled and still play afterwards.
+			// Pending delayed clips are cancelled too.
+			StopAllCoroutines ();
 			SoundAudioSource.GetComponent<AudioSource> ().Stop ();
 			break;
 		 case 4:

@@ -215,8 +215,7 @@ public class GameTests
     public void LastKillRevealsExitTwoSecondsLater()
     {
         StartLevel(2);
-        // The level has found its exit at start; hidden here so that its reveal shows.
-        Named("Exit").SetActive(false);
+        Assert.False(Active("Exit"));
         Play("press Enemy1 applyDamage 100", "wait 2.1");
         Assert.False(Active("Exit"));
         Play("press Enemy2 applyDamage 100", "wait 1.9");
@@ -341,10 +340,12 @@ public class GameTests
     }
 
     [Fact]
-    public void SoundOffSkipsEveryIdAndSettingsTakeEffect()
+    public void SoundOffSkipsEveryClipButStillStopsAndSettingsTakeEffect()
     {
-        Play("wait 0.1", "press SoundManager StopSound");
-        Assert.DoesNotContain("audio: SoundManager", Play(Enumerable.Range(0, 10).Select(id => "press SoundManager PlaySound " + id).Append("wait 13").ToArray()));
+        Play("wait 0.1", "press SoundManager PlaySound 1", "wait 0.1", "press SoundManager StopSound");
+        var shown = Play(Enumerable.Range(0, 10).Select(id => "press SoundManager PlaySound " + id).Append("wait 13").ToArray());
+        Assert.DoesNotContain("plays", shown);
+        Assert.Contains("audio: SoundManager stops", shown);
         Assert.Contains("plays buttonClickSound", Play("press SoundManager StartSound", "press Menu playButton", "wait 0.1"));
         Play("press SoundManager StopMusic");
         Assert.Contains("audio: GameplayMusic stops", StartLevel(2));
@@ -379,8 +380,8 @@ public class GameTests
     [Fact]
     public void EnemyBarsScaleWithAIControllerHealth()
     {
-        StartLevel(2);
-        Play("set AIEnemy currentHealth 75", "wait 0.1");
+        Play("wait 0.1", "press Menu PlayLevel 2", "set AIEnemy maxHealth 200", "wait 0.1");
+        Play("set AIEnemy currentHealth 150", "wait 0.1");
         Assert.Equal(new Vector3(0.75f, 0.1f, 0), Named("RedBar").transform.localScale);
         Assert.Equal(new Vector3(-0.25f, 0.1f, 0), Named("GreenBar").transform.localScale);
         Play("set AIEnemy currentHealth 0", "wait 0.1");
@@ -399,7 +400,7 @@ public class GameTests
         Play("wait 0.5");
         Assert.InRange(lift.position.y, 0.5f, 2.5f);
         Play("wait 0.6");
-        Assert.Equal(3, lift.position.y);
+        Assert.Equal(new Vector3(0, 3, 0), lift.position);
         Play("exit Ladder", "wait 2");
         Assert.Equal(0, lift.position.y);
     }
@@ -439,5 +440,13 @@ public class GameTests
         Assert.False(overlay.gameObject.activeSelf);
         Play("press Enemy1 applyDamage 25", "press Enemy1 UpdateHealth");
         Assert.Equal(0.75f, Get<Image>("Enemy1").fillAmount);
+    }
+
+    // Job 20
+    [Fact]
+    public void ItemAttributesHaveDistinctValues()
+    {
+        Assert.Equal(Enum.GetNames(typeof(Invector.ItemManager.vItemAttributes)).Length,
+            Enum.GetValues(typeof(Invector.ItemManager.vItemAttributes)).Cast<int>().Distinct().Count());
     }
 }

@@ -127,6 +127,11 @@ namespace UnityEngine
         {
             Engine.routines.RemoveAll(r => r.owner == this && r.steps.GetType().Name.StartsWith("<" + methodName + ">"));
         }
+
+        public void StopAllCoroutines()
+        {
+            Engine.routines.RemoveAll(r => r.owner == this);
+        }
     }
 
     public class Transform : Component

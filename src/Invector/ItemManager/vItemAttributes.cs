@@ -10,13 +10,7 @@ namespace Invector.ItemManager
         Health,
         Stamina,
         Damage,
-        /// <summary>
-        /// Shares value 0 with Health, so the two compare equal.
-        /// </summary>
-        StaminaCost = 0,
-        /// <summary>
-        /// Value 3 stays unassigned; later members continue from 4.
-        /// </summary>
+        StaminaCost,
         DefenseRate = 4,
         DefenseRange,
         AmmoCount,
