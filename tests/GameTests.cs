@@ -38,7 +38,6 @@ public class GameTests
 
     static bool Active(string name) => Named(name).activeSelf;
 
-    // Job 1
     [Fact]
     public void MainMenuShowsLoadingThenChartboostAndMusic()
     {
@@ -61,7 +60,6 @@ public class GameTests
         Assert.DoesNotContain("ad: Chartboost interstitial shown", shown);
     }
 
-    // Job 2
     [Fact]
     public void LevelSelectionUnlocksButtonsUpToSavedLevel()
     {
@@ -83,7 +81,6 @@ public class GameTests
         Assert.True(Get<Button>("Level10").interactable);
     }
 
-    // Job 3
     [Fact]
     public void EscapeGoesBackFromSelectionThenQuits()
     {
@@ -96,7 +93,6 @@ public class GameTests
         Assert.True(Engine.quit);
     }
 
-    // Job 4
     [Fact]
     public void MenuLinksOpenTheirPagesAndButtonsClick()
     {
@@ -109,7 +105,6 @@ public class GameTests
         Assert.Equal(6, shown.Split("plays buttonClickSound").Length - 1);
     }
 
-    // Job 5
     [Fact]
     public void PlayLevelShowsLoadingSavesLevelAndLoadsGamePlay()
     {
@@ -122,7 +117,6 @@ public class GameTests
         Assert.Contains("scene: GamePlay", shown);
     }
 
-    // Job 6
     [Fact]
     public void GamePlayReadsLevelsRequestsAdmobAndPlaysMusic()
     {
@@ -134,7 +128,6 @@ public class GameTests
         Assert.Contains("audio: GameplayMusic plays gamePlayMusic", shown);
     }
 
-    // Job 7
     [Fact]
     public void LevelOneRunsCutsceneThenPlacesPlayerAndShowsObjective()
     {
@@ -172,7 +165,6 @@ public class GameTests
         Assert.Equal(240, Get<GamePlayHud>("HUD").MinTime);
     }
 
-    // Job 8
     [Fact]
     public void EnemyHitsSpawnSpoilAndDeathIsCountedThenRemoved()
     {
@@ -210,7 +202,6 @@ public class GameTests
         Assert.Equal(80, Get<HealthManager>("Enemy1").totalHealth);
     }
 
-    // Job 9
     [Fact]
     public void LastKillRevealsExitTwoSecondsLater()
     {
@@ -224,7 +215,6 @@ public class GameTests
         Assert.True(Active("Exit"));
     }
 
-    // Job 10
     [Fact]
     public void LevelWinShowsAdThenSuccessDialogAndUnlocksNext()
     {
@@ -262,7 +252,6 @@ public class GameTests
         Assert.Equal(4, PlayerPrefs.GetInt("ads"));
     }
 
-    // Job 11
     [Fact]
     public void PlayerDeathShowsFailDialogWithSound()
     {
@@ -275,7 +264,6 @@ public class GameTests
         Assert.Contains("plays levelFailSound", shown);
     }
 
-    // Job 12
     [Fact]
     public void PauseResumeRestartNextAndHome()
     {
@@ -296,7 +284,6 @@ public class GameTests
         Assert.Equal(1, Time.timeScale);
     }
 
-    // Job 13
     [Fact]
     public void RateUsNowOrLaterSavesFlagAndCloses()
     {
@@ -323,7 +310,6 @@ public class GameTests
         Assert.False(Active("RateUs"));
     }
 
-    // Job 14
     [Fact]
     public void SoundIdsPlayTheirClipsAfterTheirDelays()
     {
@@ -352,7 +338,6 @@ public class GameTests
         Assert.Contains("audio: MenuMusic stops", Play("press HUD OnHomePressed", "wait 0.1"));
     }
 
-    // Job 15
     [Fact]
     public void SavedFlagsReadBackWhatWasSet()
     {
@@ -376,7 +361,6 @@ public class GameTests
         Assert.False(Constant.GetWifeStatus());
     }
 
-    // Job 16
     [Fact]
     public void EnemyBarsScaleWithAIControllerHealth()
     {
@@ -389,7 +373,6 @@ public class GameTests
         Assert.Equal(new Vector3(-1, 0.1f, 0), Named("GreenBar").transform.localScale);
     }
 
-    // Job 17
     [Fact]
     public void LadderLiftsItsParentAndLowersItOnLeaving()
     {
@@ -405,7 +388,6 @@ public class GameTests
         Assert.Equal(0, lift.position.y);
     }
 
-    // Job 18
     [Fact]
     public void RobotLevelCrashSoundCutsceneSwitchPickingUpAndWin()
     {
@@ -427,7 +409,6 @@ public class GameTests
         Assert.True(Active("LevelComplete"));
     }
 
-    // Job 19
     [Fact]
     public void DamageOverlayFadesWhileDamagedAndHealthFillerShowsShare()
     {
@@ -442,7 +423,6 @@ public class GameTests
         Assert.Equal(0.75f, Get<Image>("Enemy1").fillAmount);
     }
 
-    // Job 20
     [Fact]
     public void ItemAttributesHaveDistinctValues()
     {
