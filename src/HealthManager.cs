@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class HealthManager : MonoBehaviour
 {
     public float totalHealth;
-    private float MAxHealth;
+    private float maxHealth;
     public Image HealthFiller;
     public AudioClip dieSound;
     public bool once;
@@ -28,7 +28,7 @@ public class HealthManager : MonoBehaviour
 
     void Awake()
     {
-        MAxHealth = totalHealth;
+        maxHealth = totalHealth;
     }
 
     /// <summary>
@@ -83,7 +83,7 @@ public class HealthManager : MonoBehaviour
     
     public void UpdateHealth()
     {
-        HealthFiller.fillAmount = totalHealth / MAxHealth;
+        HealthFiller.fillAmount = totalHealth / maxHealth;
 
     }
 
