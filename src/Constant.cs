@@ -127,7 +127,7 @@ public static class Constant
 	public static int puppyCount =0;
 	public static int DogAttack = 20;
 
-	public static float PayerCurrentXP;
+	public static float PlayerCurrentXP;
 	
 	public static bool Isnext=false;
 

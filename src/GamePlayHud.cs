@@ -247,7 +247,7 @@ public class GamePlayHud : MonoBehaviour
     public void OnRestartPressed()
     {
         SoundManager.GetComponent<SoundManager>().PlaySound(0);
-        Constant.PayerCurrentXP=0;
+        Constant.PlayerCurrentXP=0;
         Time.timeScale =1;
         PauseDialog.SetActive(false);
         // timeScale is restored before loading because it carries into the next scene.
