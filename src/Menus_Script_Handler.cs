@@ -179,7 +179,7 @@ public class Menus_Script_Handler : MonoBehaviour
         loadingScreenObject.SetActive(true);
         // Saved to PlayerPrefs so the chosen level survives the scene load.
         PlayerPrefs.SetInt("Selected_level", levelNumber);
-        Application.LoadLevel("GamePlay");
+        Application.LoadLevel(Constant.GameplayScreen);
     }
     public void backButton()
     {
